@@ -1,0 +1,64 @@
+using System.Collections;
+using UnityEngine;
+
+public class RotateAction : Action
+{
+    [Header("旋转的物体")]
+    public GameObject mode;
+    [Header("旋转速度")]
+    public float rotateSpeed;
+    [Header("移动的类型，一次，来回")]
+    public MoveType rotateType;
+    [Header("是否是顺时针")]
+    public bool isClockwise = true;
+
+    void Start()
+    {
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+
+    /// <summary>
+    /// 开始旋转动画
+    /// </summary>
+    /// <param name="_rotateSpeed">每帧旋转角度，正负决定方向</param>
+    IEnumerator StartRotateAction(float  _rotateSpeed)
+    {
+        // The timer stops after 2π/rotateSpeed seconds, while each frame turns by _rotateSpeed
+        // degrees, so the total angle depends on the frame rate.
+        float rotatePeriod = (2 * Mathf.PI) / rotateSpeed;
+        float rotateTimer = 0.0f;
+
+        while (rotateTimer < rotatePeriod)
+        {
+            rotateTimer += Time.deltaTime;
+            rotateTimer = Mathf.Min(rotateTimer, rotatePeriod);
+            mode.transform.Rotate(Vector3.up, _rotateSpeed);
+            yield return null;
+        }
+
+        //判断运动模式
+        if (rotateType == MoveType.patrol)
+        {
+            _rotateSpeed = -_rotateSpeed;
+            StartCoroutine(StartRotateAction( _rotateSpeed));
+        }
+    }
+
+    public override void startAction()
+    {
+        if (isClockwise)
+        {
+            StartCoroutine(StartRotateAction(rotateSpeed));
+        }
+        else
+        {
+            StartCoroutine(StartRotateAction(-rotateSpeed));
+        }
+    }
+}
