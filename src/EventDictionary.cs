@@ -7,14 +7,14 @@ using System;
 /// <typeparam name="ID"></typeparam>
 public class EventDictionary<ID>
 {
-    Dictionary<ID, Action> mBuffer;
+    Dictionary<ID, System.Action> mBuffer;
 
     /// <summary>
     /// The constructor is private; use Create.
     /// </summary>
     EventDictionary()
     {
-        mBuffer = new Dictionary<ID, Action>();
+        mBuffer = new Dictionary<ID, System.Action>();
     }
 
     public static EventDictionary<ID> Create()
@@ -27,7 +27,7 @@ public class EventDictionary<ID>
     /// </summary>
     /// <param name="id"></param>
     /// <param name="act"></param>
-    public void RegistEvent(ID id, Action act)
+    public void RegistEvent(ID id, System.Action act)
     {
         if (mBuffer.ContainsKey(id))
         {
@@ -45,7 +45,7 @@ public class EventDictionary<ID>
     /// </summary>
     /// <param name="id"></param>
     /// <param name="act"></param>
-    public void RemoveEvent(ID id, Action act)
+    public void RemoveEvent(ID id, System.Action act)
     {
         if (mBuffer.ContainsKey(id))
         {

@@ -33,7 +33,7 @@ namespace Params
         {
             throw new NotImplementedException();
         }
-        public virtual Action GetDel()
+        public virtual System.Action GetDel()
         {
             throw new NotImplementedException();
         }
@@ -153,7 +153,7 @@ namespace Params
         {
 
         }
-        public override Action GetDel()
+        public override System.Action GetDel()
         {
             return mVal;
         }

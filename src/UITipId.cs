@@ -1,0 +1,8 @@
+/// <summary>
+/// Tips that UIMgr shows, one for each tip class.
+/// </summary>
+public enum UITipId
+{
+    MessageTip,
+    TipPanel
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Windows that UIMgr switches between.
+/// </summary>
+public enum UIWindowID
+{
+    Main,
+    Playing
+}
