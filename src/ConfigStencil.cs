@@ -24,7 +24,7 @@ public class ConfigStencil : ScriptableObject
     public List<StencilClicpInfo> listStencilInfos = new List<StencilClicpInfo>();
 
     /// <summary>
-    /// For an existing name only the safety groups are replaced; obstacle groups stay as they were.
+    /// For an existing name both the safety and the obstacle groups are replaced.
     /// </summary>
     public void UpdateStencilInfo(string stencilClipName, List<NodeGroupInfo> safetyGroupInfo, List<NodeGroupInfo> obstacleGroupInfo)
     {   
@@ -33,6 +33,7 @@ public class ConfigStencil : ScriptableObject
             if (stencilInfo.stencilName == stencilClipName)
             {
                 stencilInfo.safetyNodeGroup = safetyGroupInfo;
+                stencilInfo.obstacleNodeGroup = obstacleGroupInfo;
                 return;
             }
         }            

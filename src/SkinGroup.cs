@@ -14,11 +14,12 @@ public class SkinGroup : MonoBehaviour {
   
 	void Start () {
         GenerateSkinItem();
+        SelectItem(SkinMgr.Instance.CurSkinIndex-1);
     }
     void OnEnable()
     {
         // CurSkinIndex starts at 1, so subtracting 1 gives the list position. OnEnable runs before
-        // Start, so on the first enable the list may still be empty.
+        // Start, so on the first enable the list is still empty and Start marks the item instead.
         SelectItem(SkinMgr.Instance.CurSkinIndex-1);
     }
 	

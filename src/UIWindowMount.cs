@@ -21,10 +21,13 @@ public class UIWindowMount : AbstractUIWindow {
         };
     }
 
+    void Awake()
+    {
+        _instance = this;
+    }
+
     public static void Mount(UIWindowID s, NewUIWindow w)
     {
-        // _instance is never assigned here, so these static calls need it to be set elsewhere
-        // first.
         _instance.MountWindow(s, w);
     }
 
