@@ -164,11 +164,12 @@ public static class Program
         if (Schismatic.Instance != null)
             sb.AppendLine("broken pieces=" + Schismatic.Instance.ballsChunk.Count + " color=" + Schismatic.Instance.ballsChunk[0].material.color);
         Camera cam = CameraBehavior.Instance.camera;
-        sb.AppendLine("camera pos=" + cam.transform.position + " rect=" + cam.rect);
+        sb.AppendLine("camera pos=" + cam.transform.position + " rect=" + cam.rect + " particle=" + (cam.transform.Find("PassParticle(Clone)") != null ? "on" : "off"));
         sb.AppendLine("background " + GameScene.backgroundStart.color + " " + GameScene.backgroundEnd.color);
-        sb.AppendLine("theme road=" + GameScene.road.color + " barrier=" + GameScene.barrier.color);
+        Material[] fence = ChangeDangerTypeTrigger.Instance.meshrenderer.materials;
+        sb.AppendLine("theme road=" + GameScene.road.color + " barrier=" + GameScene.barrier.color + " fence=" + fence[2].color + " " + fence[4].color);
         Quaternion turn = RoadMgr.Instance.curRoadClip.transform.Find("Turning").localRotation;
-        sb.AppendLine("turn angle=" + (2 * Math.Atan2(turn.y, turn.w) * 180 / Math.PI).ToString("F1", CultureInfo.InvariantCulture));
+        sb.AppendLine("turn angle=" + ((2 * Math.Atan2(turn.y, turn.w) * 180 / Math.PI + 720) % 360).ToString("F1", CultureInfo.InvariantCulture));
         SceneControl game = SceneControl.Instance;
         sb.AppendLine("state level=" + game.CurLevel + " best=" + game.historyMaxScore + " score=" + game.PlayScore + " gems=" + game.PlayCoin
             + " playing=" + game.isPlaying + " danger=" + game.CurDangerType + " vibration=" + VibrationMgr.Instance.Vibration_onoff
