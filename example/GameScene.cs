@@ -184,7 +184,6 @@ public static class GameScene
         main.shake_butt = UIButton(mainGo.transform, "Btn_OnShakeSetClick", main.Btn_OnShakeSetClick);
 
         GameObject playGo = Window(canvas, "PlayWindow", UIWindowID.Playing);
-        playGo.SetActive(false);
         playGo.AddComponent<PlayWindow>();
         LevelProgress level = playGo.AddComponent<LevelProgress>();
         level.currentLevel = UIText(playGo.transform, "currentLevel");
@@ -242,29 +241,35 @@ public static class GameScene
         return go;
     }
 
-    static GameObject Window(Transform canvas, string name, UIWindowID id)
+    /// <summary>
+    /// A window, dialog or tip: named after its script class, with a blank background.
+    /// </summary>
+    static GameObject Panel(Transform canvas, string name, bool active)
     {
         GameObject go = Make(name, canvas, Vector3.zero);
-        go.AddComponent<NewUIWindow>().window = id;
+        go.SetActive(active);
         go.AddComponent<Image>().sprite = Blank("bg");
+        return go;
+    }
+
+    static GameObject Window(Transform canvas, string name, UIWindowID id)
+    {
+        GameObject go = Panel(canvas, name, id == UIWindowID.Main);
+        go.AddComponent<NewUIWindow>().window = id;
         return go;
     }
 
     static T Dialog<T>(Transform canvas, UIDlgId id) where T : Component
     {
-        GameObject go = Make(typeof(T).Name, canvas, Vector3.zero);
-        go.SetActive(false);
+        GameObject go = Panel(canvas, typeof(T).Name, false);
         go.AddComponent<NewUIDlg>().dlg = id;
-        go.AddComponent<Image>().sprite = Blank("bg");
         return go.AddComponent<T>();
     }
 
     static T Tip<T>(Transform canvas, UITipId id) where T : Component
     {
-        GameObject go = Make(typeof(T).Name, canvas, Vector3.zero);
-        go.SetActive(false);
+        GameObject go = Panel(canvas, typeof(T).Name, false);
         go.AddComponent<NewUITip>().tip = id;
-        go.AddComponent<Image>().sprite = Blank("bg");
         return go.AddComponent<T>();
     }
 

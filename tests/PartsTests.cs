@@ -158,7 +158,7 @@ public class Parts
         spawner.num = 5;
         spawner.prefab = new GameObject("cube");
         spawner.StartSapwner();
-        Assert.Equal(5, spawner.transform.childCount);
+        Assert.Equal(5, spawner.GetComponentsInChildren<Transform>(false).Length - 1);
         for (int i = 0; i < 5; i++)
         {
             Assert.Equal("cube", spawner.transform.GetChild(i).name);

@@ -226,11 +226,6 @@ namespace UnityEngine
             return null;
         }
 
-        public int childCount
-        {
-            get { return m_Children.Count; }
-        }
-
         public Transform GetChild(int index)
         {
             return m_Children[index];

@@ -153,12 +153,6 @@ namespace UnityEngine
         {
             SetString(key, value.ToString());
         }
-
-        public static void DeleteAll()
-        {
-            Values.Clear();
-            Save();
-        }
     }
 
     public static class Resources
