@@ -6,10 +6,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-/// <summary>
-/// Jobs 19-25: the parts that other code or the editor calls, called here as they would be.
-/// </summary>
-public class Parts
+public static class TestScene
 {
     public static void ClearScene()
     {
@@ -32,7 +29,13 @@ public class Parts
         }
         return log.ToString();
     }
+}
 
+/// <summary>
+/// Jobs 19-25: the parts that other code or the editor calls, called here as they would be.
+/// </summary>
+public class Parts
+{
     static List<List<string>> Rows(params string[] rows)
     {
         List<List<string>> data = new List<List<string>>();
@@ -97,7 +100,7 @@ public class Parts
         Assert.Equal(2, stages.GetStageNum());
         Assert.Throws<FormatException>(() => stages.resetData(Rows("x,a,d,1,1")));
 
-        ClearScene();
+        TestScene.ClearScene();
         GameObject prefab = new GameObject("r_a");
         roadListConfig roads = ScriptableObject.CreateInstance<roadListConfig>();
         roads.listRoadPrefab = new List<GameObject> { prefab, null };
@@ -105,17 +108,17 @@ public class Parts
         Assert.Equal("r_a(Clone)", road.name);
         Assert.NotSame(prefab, road);
         Assert.Equal(1, roads.ReturnRoadClipNum());
-        Assert.Contains("Cannot find Road Prefab with name r_x", Log(delegate { Assert.Null(roads.GetRoadPrefab("r_x")); }));
+        Assert.Contains("Cannot find Road Prefab with name r_x", TestScene.Log(delegate { Assert.Null(roads.GetRoadPrefab("r_x")); }));
         NodeTypeConfig nodes = ScriptableObject.CreateInstance<NodeTypeConfig>();
         nodes.listPrefab = new List<GameObject> { prefab };
         Assert.Equal("r_a(Clone)", nodes.GetPrefab("r_a").name);
-        Assert.Contains("Cannot find Road Prefab with name n", Log(delegate { Assert.Null(nodes.GetPrefab("n")); }));
+        Assert.Contains("Cannot find Road Prefab with name n", TestScene.Log(delegate { Assert.Null(nodes.GetPrefab("n")); }));
     }
 
     [Fact]
     public void LevelTools_SerialiseStencilsReplaceComponentsAndSpawnInARow()
     {
-        ClearScene();
+        TestScene.ClearScene();
         GameObject root = new GameObject("stencil");
         StencilClicp stencil = root.AddComponent<StencilClicp>();
         Transform safetyGroup = Child(Child(root.transform, "SafetyPos", Vector3.zero), "g1", Vector3.zero);
@@ -134,15 +137,6 @@ public class Parts
         Assert.Null(n1.Find("deco").GetComponent<Rigidbody>());
         Assert.NotNull(o1.GetComponent<ObstacleCollision>());
         Assert.Null(new GameObject("empty").AddComponent<StencilClicp>().StartSerialization());
-
-        ConfigStencil config = ScriptableObject.CreateInstance<ConfigStencil>();
-        config.UpdateStencilInfo("s", safety, safety);
-        Assert.Same(safety, config.GetStencilClicpInfo("s").obstacleNodeGroup);
-        config.UpdateStencilInfo("s", obstacles, obstacles);
-        Assert.Single(config.listStencilInfos);
-        Assert.Same(obstacles, config.GetStencilClicpInfo("s").safetyNodeGroup);
-        Assert.Same(obstacles, config.GetDict()["s"].obstacleNodeGroup);
-        Assert.Null(config.GetStencilClicpInfo("x"));
 
         GameObject set = new GameObject("set");
         Child(Child(set.transform, "CompletNodeGroup", new Vector3(0, 0, 1)), "node", new Vector3(1, 0, 0));
@@ -167,9 +161,23 @@ public class Parts
     }
 
     [Fact]
+    public void Stencil_UpdatedTwiceKeepsBothNewGroups()
+    {
+        List<NodeGroupInfo> first = new List<NodeGroupInfo>(), second = new List<NodeGroupInfo>();
+        ConfigStencil config = ScriptableObject.CreateInstance<ConfigStencil>();
+        config.UpdateStencilInfo("s", first, first);
+        Assert.Same(first, config.GetStencilClicpInfo("s").obstacleNodeGroup);
+        config.UpdateStencilInfo("s", second, second);
+        Assert.Single(config.listStencilInfos);
+        Assert.Same(second, config.GetStencilClicpInfo("s").safetyNodeGroup);
+        Assert.Same(second, config.GetDict()["s"].obstacleNodeGroup);
+        Assert.Null(config.GetStencilClicpInfo("x"));
+    }
+
+    [Fact]
     public void Drag_FollowsThePointerAtItsDepthWhileTheButtonIsHeld()
     {
-        ClearScene();
+        TestScene.ClearScene();
         Screen.SetResolution(1080, 1920, true);
         Camera cam = new GameObject("camera").AddComponent<Camera>();
         GameObject box = new GameObject("box");
@@ -193,7 +201,7 @@ public class Parts
     [Fact]
     public void WindowMount_MakesAMissingWindowAndShowsOnlyOne()
     {
-        ClearScene();
+        TestScene.ClearScene();
         GameObject mount = new GameObject("mount");
         mount.transform.position = new Vector3(5, 0, 0);
         mount.AddComponent<UIWindowMount>();
@@ -214,7 +222,7 @@ public class Parts
         Assert.True(play.gameObject.activeSelf);
         Assert.False(made.gameObject.activeSelf);
         NewUIWindow other = new GameObject("other").AddComponent<NewUIWindow>();
-        Assert.Contains("Mainis mount", Log(delegate { UIWindowMount.Mount(UIWindowID.Main, other); }));
+        Assert.Contains("Mainis mount", TestScene.Log(delegate { UIWindowMount.Mount(UIWindowID.Main, other); }));
         Assert.Null(other.transform.parent);
     }
 

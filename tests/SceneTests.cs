@@ -11,7 +11,7 @@ public class SceneFixture : IDisposable
 {
     public SceneFixture()
     {
-        Parts.ClearScene();
+        TestScene.ClearScene();
         PlayerPrefs.FilePath = Path.GetTempFileName();
         GameScene.Build(false, 0);
         Program.Run("wait 0.5");
@@ -19,7 +19,7 @@ public class SceneFixture : IDisposable
 
     public void Dispose()
     {
-        Parts.ClearScene();
+        TestScene.ClearScene();
     }
 }
 
@@ -44,7 +44,7 @@ public class SceneTests : IClassFixture<SceneFixture>
     public void Revive_LogsAndSkippingShowsTheResult()
     {
         UIMgr.Instance.ShowDlg(UIDlgId.ReviveDlg);
-        Assert.Contains("复活", Parts.Log(delegate { Program.Run("click Btn_OnReviveClick"); }));
+        Assert.Contains("复活", TestScene.Log(delegate { Program.Run("click Btn_OnReviveClick"); }));
         Assert.Contains("ReviveDlg/Btn_OnThinksClick", Program.Show());
         Program.Run("click Btn_OnThinksClick");
         string show = Program.Show();

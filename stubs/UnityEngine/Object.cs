@@ -131,7 +131,7 @@ namespace UnityEngine
                 {
                     if (!engine && !f.IsPublic && !f.IsDefined(typeof(SerializeField)))
                         continue;
-                    if (f.IsInitOnly || f.IsNotSerialized || typeof(Delegate).IsAssignableFrom(f.FieldType))
+                    if (f.IsInitOnly || typeof(Delegate).IsAssignableFrom(f.FieldType))
                         continue;
                     f.SetValue(dst, Remap(f.GetValue(src), map));
                 }
