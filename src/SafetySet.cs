@@ -25,12 +25,13 @@ public class SafetySet : MonoBehaviour
             return null;
         Transform[] ts = CompletNodeData.GetComponentsInChildren<Transform>(true);
         List<Transform> nodePosList = new List<Transform>(ts);
+        nodePosList.Remove(CompletNodeData);
 
         nodeInfo = new NodeGroupInfo();
         nodeInfo.nodeName = gameObject.name;
         nodeInfo.listPos = new List<Vector3>();
 
-        for (int i = 0; i < ts.Length; i++)
+        for (int i = 0; i < nodePosList.Count; i++)
         {
             nodeInfo.listPos.Add(nodePosList[i].position);
         }

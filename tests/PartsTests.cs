@@ -140,10 +140,10 @@ public class Parts
 
         GameObject set = new GameObject("set");
         Child(Child(set.transform, "CompletNodeGroup", new Vector3(0, 0, 1)), "node", new Vector3(1, 0, 0));
-        Assert.Equal(new List<Vector3> { new Vector3(0, 0, 1), new Vector3(1, 0, 1) }, set.AddComponent<SafetySet>().StartSerializationPos().listPos);
+        Assert.Equal(new List<Vector3> { new Vector3(1, 0, 1) }, set.AddComponent<SafetySet>().StartSerializationPos().listPos);
         NodeGroupInfo obstacleSet = set.AddComponent<ObstacleSet>().StartSerializationPos();
         Assert.Equal("set", obstacleSet.nodeName);
-        Assert.Equal(2, obstacleSet.listPos.Count);
+        Assert.Equal(new List<Vector3> { new Vector3(1, 0, 1) }, obstacleSet.listPos);
         Assert.Null(root.AddComponent<SafetySet>().StartSerializationPos());
 
         EditorToolInObject spawner = new GameObject("spawner").AddComponent<EditorToolInObject>();
