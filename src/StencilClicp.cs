@@ -89,6 +89,7 @@ public class StencilClicp : MonoBehaviour {
     public void ReplaceCompenent()
     {
         Transform SafetyPos = transform.Find("SafetyPos");
+        if (SafetyPos != null)
         foreach (Transform nodedata in SafetyPos)
         {
    
@@ -113,6 +114,7 @@ public class StencilClicp : MonoBehaviour {
        
         }
         Transform ObstaclePos = transform.Find("ObstaclePos");
+        if (ObstaclePos != null)
         foreach (Transform nodedata in ObstaclePos)
         {
          
