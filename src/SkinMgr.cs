@@ -211,14 +211,14 @@ public class SkinMgr
             if (dicSkinVedioNums.ContainsKey(iSkinIndex))
             {
                 dicSkinVedioNums[iSkinIndex]++;
-                if(GetSkinVedioNum(iSkinIndex) <= 0)
-                {
-                    AddSkin(iSkinIndex);
-                }
             }
             else
             {
                 dicSkinVedioNums.Add(iSkinIndex, 1);
+            }
+            if(GetSkinVedioNum(iSkinIndex) <= 0)
+            {
+                AddSkin(iSkinIndex);
             }
         }
         SaveSkinVedioNum(iSkinIndex);

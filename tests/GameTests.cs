@@ -243,7 +243,7 @@ public class GameTests
     {
         string prefs = NewPrefs();
         string[] b = Play(prefs, "click Btn_OnSkinClick\nshow\nclick ClickSelect 2\nshow\nclick ClickSelect 3\nshow\n"
-            + "click ClickSelect 3\nclick ClickSelect 4\nclick Btn_OnFreeJewelClick\nshow\nclick Btn_OnReturnClick\nshow\n");
+            + "click ClickSelect 3\nclick ClickSelect 4\nclick Btn_OnFreeJewelClick\nshow\nclick ClickSelect 5\nclick Btn_OnReturnClick\nshow\n");
         Assert.Matches("skin_red[^\n]*\n[^\n]*selectImage[^$]*skin_blue[^$]*skin_green[^$]*X 2[^$]*skin_gold", b[0]);
         Assert.Single(Regex.Matches(b[0], "selectImage"));
         Assert.Contains("skin=2", b[1]);
@@ -253,9 +253,10 @@ public class GameTests
         Assert.Contains("免费钻石", b[3]);
         Assert.Contains("skin=3", b[3]);
         Assert.Contains("material=Body_skin_green", b[3]);
-        Assert.DoesNotContain("vedioNum", b[3]);
+        Assert.Single(Regex.Matches(b[3], "vedioNum"));
         Assert.DoesNotContain("SkinDlg", b[4]);
-        Assert.Contains("material=Body_skin_green", Play(prefs, "show\n")[0]);
+        Assert.Contains("skin=5", b[4]);
+        Assert.Contains("material=Body_skin_purple", Play(prefs, "show\n")[0]);
     }
 
     [Fact]
