@@ -26,19 +26,18 @@ public class RotateAction : Action
     /// <summary>
     /// 开始旋转动画
     /// </summary>
-    /// <param name="_rotateSpeed">每帧旋转角度，正负决定方向</param>
+    /// <param name="_rotateSpeed">每秒旋转弧度，正负决定方向</param>
     IEnumerator StartRotateAction(float  _rotateSpeed)
     {
-        // The timer stops after 2π/rotateSpeed seconds, while each frame turns by _rotateSpeed
-        // degrees, so the total angle depends on the frame rate.
+        // One turn takes 2π/rotateSpeed seconds; each frame turns by the time it adds.
         float rotatePeriod = (2 * Mathf.PI) / rotateSpeed;
         float rotateTimer = 0.0f;
 
         while (rotateTimer < rotatePeriod)
         {
-            rotateTimer += Time.deltaTime;
-            rotateTimer = Mathf.Min(rotateTimer, rotatePeriod);
-            mode.transform.Rotate(Vector3.up, _rotateSpeed);
+            float step = Mathf.Min(Time.deltaTime, rotatePeriod - rotateTimer);
+            rotateTimer += step;
+            mode.transform.Rotate(Vector3.up, _rotateSpeed * Mathf.Rad2Deg * step);
             yield return null;
         }
 

@@ -199,14 +199,16 @@ public class GameTests
     [Fact]
     public void TriggeredAction_TurnsOnceOrBackAndForth()
     {
-        string commands = Start + "wait 2.3\nshow\nwait 2.5\nshow\nwait 0.8\nshow\n";
+        string commands = Start + "wait 2.3\nshow\nwait 1\nshow\nwait 1.5\nshow\nwait 0.8\nshow\n";
         string[] once = Fresh(commands);
         Assert.Equal("turn angle=0.0", Turn(once[0]));
         Assert.NotEqual("turn angle=0.0", Turn(once[1]));
-        Assert.Equal(Turn(once[1]), Turn(once[2]));
+        Assert.Equal("turn angle=0.0", Turn(once[2]));
+        Assert.Equal("turn angle=0.0", Turn(once[3]));
         string[] patrol = Fresh(commands, "--test-level 2");
         Assert.Equal("turn angle=0.0", Turn(patrol[0]));
-        Assert.NotEqual(Turn(patrol[1]), Turn(patrol[2]));
+        Assert.NotEqual("turn angle=0.0", Turn(patrol[2]));
+        Assert.NotEqual(Turn(patrol[2]), Turn(patrol[3]));
     }
 
     [Fact]
