@@ -270,7 +270,7 @@ public class CPlayer : MonoBehaviour
     {
         // Type1 shows the obstacle material; every other type falls back to the material cached in
         // Start.
-        gamesphere.GetComponent<MeshRenderer>().material = (int)SceneControl.Instance.CurDangerType == (int)ObstacleType.type1 ? ObstacleMaterial : playerMaterial;
+        gamesphere.GetComponent<MeshRenderer>().material = SceneControl.Instance.CurDangerType == ObstacleType.type1 ? ObstacleMaterial : playerMaterial;
     }
 
     public void ChangeDangerType(ObstacleType type)

@@ -43,9 +43,7 @@ public class EditorToolInObject : MonoBehaviour
 
             go.name = prefab.name;
 
-            Vector3 pos = startPos.position;
-
-            pos = startPos.position + subLength * i;
+            Vector3 pos = startPos.position + subLength * i;
             go.transform.position = pos;
             //放到spawner的子节点里面
             go.transform.SetParent(transform);

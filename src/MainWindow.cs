@@ -36,7 +36,7 @@ public class MainWindow : MonoBehaviour {
     void Start () {
         // The vibration icon is set only once in Start; after that only Btn_OnShakeSetClick
         // changes it.
-        shake_butt.image.sprite = VibrationMgr.Instance.Vibration_onoff == true ? shake_on : shake_off;
+        shake_butt.image.sprite = VibrationMgr.Instance.Vibration_onoff ? shake_on : shake_off;
     }
 	
 	// Update is called once per frame
@@ -51,8 +51,7 @@ public class MainWindow : MonoBehaviour {
     public void Btn_OnShakeSetClick()
     {
         // SwitchVibration_onoff returns the new state, and the icon is chosen from that value.
-        bool onof = VibrationMgr.Instance.SwitchVibration_onoff();
-        if (onof)
+        if (VibrationMgr.Instance.SwitchVibration_onoff())
         {
             shake_butt.image.sprite = shake_on;
         }else

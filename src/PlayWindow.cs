@@ -72,15 +72,10 @@ public class PlayWindow : MonoBehaviour {
      /// <returns></returns>
     float GetCurProgress()
     {
-        float cur = 0.0f;
-        float progress;
-        
-        float x = CPlayer.Instance.transform.position.z;
-        float y = FinishTrigger.Instance.transform.position.z;
-        cur = y - x;
+        float cur = FinishTrigger.Instance.transform.position.z - CPlayer.Instance.transform.position.z;
         // If overall is zero, for example when the player starts on the finish, this divides by
         // zero.
-        progress = 1f - cur / overall;
+        float progress = 1f - cur / overall;
         // The value never goes down. It holds at the highest value seen so far, even if the player
         // moves backward.
         if (progress <= LastValue)

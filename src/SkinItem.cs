@@ -42,8 +42,6 @@ public class SkinItem : MonoBehaviour {
         }
         else
         {
-            // curPrice is read here but not used in the check below.
-            int curPrice = info.price;
             if (info.skinType == SkinType.jewel)
             {
                 Debug.LogError("购买成功");

@@ -60,8 +60,7 @@ public class UIMgr : MonoBehaviour
     {
         for (int i = 0; i < uiWindows.Length; ++i)
         {
-            NewUIWindow win = null;
-            win = uiWindows[i];
+            NewUIWindow win = uiWindows[i];
             UIWindowID wId = win.window;
             // TryGetValue overwrites win, but the store below uses uiWindows[i] directly.
             if (!_dicWindow.TryGetValue(wId, out win))
@@ -72,8 +71,7 @@ public class UIMgr : MonoBehaviour
 
         for (int i = 0; i < uiTips.Length; ++i)
         {
-            NewUITip tip = null;
-            tip = uiTips[i];
+            NewUITip tip = uiTips[i];
             UITipId tipId = tip.tip;
             if (!_dicTip.TryGetValue(tipId, out tip))
             {
@@ -83,8 +81,7 @@ public class UIMgr : MonoBehaviour
 
         for (int i = 0; i < uiDlgs.Length; i++)
         {
-            NewUIDlg dlg = null;
-            dlg = uiDlgs[i];
+            NewUIDlg dlg = uiDlgs[i];
             UIDlgId dId = dlg.dlg;
             if (!_dicDlg.TryGetValue(dId, out dlg))
             {

@@ -15,7 +15,7 @@ public class VibrationMgr : MonoBehaviour
     void Awake()
     {
         Instance = this;
-        Vibration_onoff = PlayerPrefs.GetInt(Key_Vibration_onoff) == 1 ? true : false;
+        Vibration_onoff = PlayerPrefs.GetInt(Key_Vibration_onoff) == 1;
     }
 
 
