@@ -55,7 +55,7 @@ public class CPlayer : MonoBehaviour
     private SkinSys _skinSys;
 
     private Vector2 deltaPos;
-    private bool flag;
+    private bool canSpawnDieSphere;
 
     void Awake()
     {
@@ -156,8 +156,8 @@ public class CPlayer : MonoBehaviour
             // position; screen y drives world z.
             deltaPos = start - end;
 
-            Vector3 thruseDir = new Vector3(deltaPos.x, 0, deltaPos.y);
-            Vector3 thrust = thruseDir * ThrustSpeed;
+            Vector3 thrustDir = new Vector3(deltaPos.x, 0, deltaPos.y);
+            Vector3 thrust = thrustDir * ThrustSpeed;
             rigidbodyBall.AddForce(thrust);
 
             this.end = this.screenInp;
@@ -188,13 +188,14 @@ public class CPlayer : MonoBehaviour
     /// </summary>
     void DieSphere()
     {
-        // flag is set only by SetEnableModule, so at most one dead ball is spawned per enable.
-        if (!flag)
+        // canSpawnDieSphere is set only by SetEnableModule, so at most one dead ball is spawned per
+        // enable.
+        if (!canSpawnDieSphere)
             return;
-        flag = false;
+        canSpawnDieSphere = false;
         Color playercolor = gamesphere.GetComponent<Renderer>().material.color;
         dieAfterSphere = Instantiate(Spherepreinstall);
-        dieAfterSphere.GetComponent<Schismatic>().SeyMatlerColor(playercolor);
+        dieAfterSphere.GetComponent<Schismatic>().SetMaterialColor(playercolor);
         dieAfterSphere.transform.position = transform.position;
     }
 
@@ -245,7 +246,7 @@ public class CPlayer : MonoBehaviour
     public void SetEnableModule()
     {
         // Thrust is zeroed here; the next press restores it from _recordThrustSpeed.
-        flag = true;
+        canSpawnDieSphere = true;
         SceneControl.Instance.SetCurDangerType(ObstacleType.type2);
         rigidbodyBall.velocity = Vector3.zero;
         rigidbodyBall.isKinematic = false;

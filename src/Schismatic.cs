@@ -43,7 +43,7 @@ public class Schismatic : MonoBehaviour {
     /// 设置碎片的颜色和死亡球的颜色保持一致
     /// </summary>
     /// <param name="color"></param>
-    public void SeyMatlerColor(Color color)
+    public void SetMaterialColor(Color color)
     {
         ballColor = color;
     }

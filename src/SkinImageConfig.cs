@@ -7,7 +7,7 @@ public class SkinImageConfig : ScriptableObject
     public List<Sprite> listSkinImage;
     public Dictionary<string, Sprite> _dicSkin;
     /// <summary>
-    /// Must run before GetSkinIocn, which does not build the dictionary itself.
+    /// Must run before GetSkinIcon, which does not build the dictionary itself.
     /// </summary>
     public void Deserialize()
     {
@@ -28,7 +28,7 @@ public class SkinImageConfig : ScriptableObject
     /// <summary>
     /// Logs the miss and returns null for an unknown name.
     /// </summary>
-    public Sprite GetSkinIocn(string name)
+    public Sprite GetSkinIcon(string name)
     {
         Sprite skin = null;
         _dicSkin.TryGetValue(name, out skin);

@@ -89,6 +89,6 @@ public class SkinItem : MonoBehaviour {
             vedioNum.text = "X "+SkinMgr.Instance.GetSkinVedioNum(index).ToString();
         }
         SkinItemInfo info = SkinMgr.Instance.GetSkinItemInfo(index);
-        skinIcon.sprite = Launch.Instance._skinImageConfig.GetSkinIocn(info.itemName);
+        skinIcon.sprite = Launch.Instance._skinImageConfig.GetSkinIcon(info.itemName);
     }
 }

@@ -281,18 +281,18 @@ public class SkinMgr
             return;
         }
         //多个以;进行分割
-        string[] arr2 = data_detail.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
+        string[] entries = data_detail.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
 
         //以，进行解析key和value
-        foreach (string t in arr2)
+        foreach (string entry in entries)
         {
-            string[] kk = t.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+            string[] keyValue = entry.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
 
-            if (kk.Length >= 2)
+            if (keyValue.Length >= 2)
             {
 
-                int iKey = Int32.Parse(kk[0]);
-                int iValue = Int32.Parse(kk[1]);
+                int iKey = Int32.Parse(keyValue[0]);
+                int iValue = Int32.Parse(keyValue[1]);
                 if (!checkExist || !dic.ContainsKey(iKey))
                 {
                     dic.Add(iKey, iValue);
