@@ -9,7 +9,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Jobs 1-14, 16 and 18, each played in the example in a process and a PlayerPrefs file of its own.
+/// The game played in the example, each test in a process and a PlayerPrefs file of its own.
 /// </summary>
 public class GameTests
 {

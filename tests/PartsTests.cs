@@ -32,7 +32,7 @@ public static class TestScene
 }
 
 /// <summary>
-/// Jobs 19-25: the parts that other code or the editor calls, called here as they would be.
+/// The parts that other code or the editor calls, called here as they would be.
 /// </summary>
 public class Parts
 {
