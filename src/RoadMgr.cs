@@ -37,13 +37,13 @@ public class RoadMgr : MonoBehaviour
     private void InitData()
     {
 
-        GenerateLeveRoad(SceneControl.Instance.CurLevel);
+        GenerateLevelRoad(SceneControl.Instance.CurLevel);
     }
 
     /// <summary>
     /// 生成关卡
     /// </summary>
-    private void GenerateLeveRoad(int StageId)
+    private void GenerateLevelRoad(int StageId)
     {
         //如果关卡超出总关卡数，就随机生成
         Debug.Log("StageId:" + StageId);
@@ -71,7 +71,7 @@ public class RoadMgr : MonoBehaviour
         // Resets the player and camera before building the road, and turns play on last.
         CPlayer.Instance.InitData();
         CameraFollow.Instance.InitData();
-        GenerateLeveRoad(SceneControl.Instance.CurLevel);
+        GenerateLevelRoad(SceneControl.Instance.CurLevel);
 
         SceneControl.Instance.isPlaying = true;
     }
@@ -90,7 +90,7 @@ public class RoadMgr : MonoBehaviour
     public void RestartGame()
     {   
         SceneControl.Instance.ReStartGame();
-        GenerateLeveRoad(SceneControl.Instance.CurLevel);
+        GenerateLevelRoad(SceneControl.Instance.CurLevel);
         CPlayer.Instance.InitData();
         CameraFollow.Instance.InitData();
         PlayWindow.Instance.ResetProgress();
@@ -99,7 +99,7 @@ public class RoadMgr : MonoBehaviour
     public void PassLevel()
     {   
         SceneControl.Instance.isPlaying = false;
-        // The level is advanced now, so the next GenerateLeveRoad loads the following stage; a new
+        // The level is advanced now, so the next GenerateLevelRoad loads the following stage; a new
         // random pick is also drawn.
         SceneControl.Instance.AddCurLevel();
         PlayWindow.Instance.PassLevelUI();
